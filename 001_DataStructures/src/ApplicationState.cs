@@ -7,17 +7,17 @@ namespace DataStructures
 {
   public class ApplicationState
   {
-    public enum FileOrWeb { NOT_SPECIFIED, FILE, WEB };
+    public enum FileOrWeb { unselected, file_system, web_page };
 
                                               // Files / links with these
                                               // extensions excluded from
                                               // displayed tree.
     public static List<String> excluded_extension = Constants.EXCLUDED_EXTENSION;
     /// <summary>
-    /// While this stays NOT_SPECIFIED, BrotherNode.web_page_to_uri returns null for any name
+    /// While this stays unselected, BrotherNode.web_page_to_uri returns null for any name
     /// lacking "://", so it must be set before the tree is built.
     /// </summary>
-    public static FileOrWeb file_or_web = FileOrWeb.NOT_SPECIFIED;
+    public static FileOrWeb file_or_web = FileOrWeb.unselected;
     public static Size form_size;
     /// <summary>
     /// Same value as Constants.DEFAULT_MAXIMUM_NUMBER_NODES, kept as an int.

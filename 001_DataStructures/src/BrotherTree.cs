@@ -72,10 +72,10 @@ namespace DataStructures
         // permit a Uri without that part.
         if (start_all.IndexOf("://") < 0) {
           switch (ApplicationState.file_or_web) {
-            case ApplicationState.FileOrWeb.FILE:
+            case ApplicationState.FileOrWeb.file_system:
               start_all = @"file://" + web_page;
               break;
-            case ApplicationState.FileOrWeb.WEB:
+            case ApplicationState.FileOrWeb.web_page:
               start_all = @"http://" + web_page;
               break;
             default:

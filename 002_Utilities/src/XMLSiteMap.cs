@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Xml;
 using System.Text;
 using DataStructures;
@@ -9,10 +10,10 @@ namespace Utilities
     {
         private const string site_map_namespace = "http://www.sitemaps.org/schemas/sitemap/0.9";
         /// <summary>
-        /// The date is formatted once, when the class is first used, so a later change to
-        /// site_lastmod is not picked up. Example: 2 March 2024 gives "2024-03-02".
+        /// The date is formatted each time a sitemap is made, from the current site_lastmod.
+        /// Example: 2 March 2024 gives "2024-03-02".
         /// </summary>
-        private static string formatted_date_time = string.Format
+        private static string formatted_date_time => string.Format
             ("{0:D4}-{1:D2}-{2:D2}", ApplicationState.site_lastmod.Year, 
              ApplicationState.site_lastmod.Month, 
              ApplicationState.site_lastmod.Day);
@@ -34,9 +35,9 @@ namespace Utilities
 
         public static void create_XML_site_map()
         {
-            StringBuilder sb = new StringBuilder();
+            MemoryStream ms = new MemoryStream();
             XmlWriterSettings settings = new XmlWriterSettings();
-            settings.Encoding = Encoding.UTF8;
+            settings.Encoding = new UTF8Encoding(false);
             settings.Indent = true;
             settings.IndentChars = "  ";
             settings.NewLineChars = "\r\n";
@@ -46,7 +47,7 @@ namespace Utilities
             links = new List<BrotherNode>();
             collect_links(BrotherTree.Root);
 
-            using (XmlWriter writer = XmlWriter.Create(sb, settings))
+            using (XmlWriter writer = XmlWriter.Create(ms, settings))
             {
                 writer.WriteStartDocument();
                 // Passing the namespace here places urlset and every child element in the sitemap
@@ -69,7 +70,7 @@ namespace Utilities
             }
 
             // With no root or no eligible pages, the result is an empty urlset.
-            ApplicationState.xml_site_map = sb.ToString();
+            ApplicationState.xml_site_map = Encoding.UTF8.GetString(ms.ToArray());
         }
     }
 }

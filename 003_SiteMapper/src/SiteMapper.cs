@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using SiteMapper.DataStructures;
+using DataStructures;
 using System.Drawing;
 using BrotherTreeView;
 using Utilities;
@@ -108,7 +108,7 @@ namespace SiteMapper
             InitializeComponent();
 
             Application.ApplicationExit += new EventHandler(Application_Exit);
-            Application.AddMessageFilter(new MouseWheelMessageFilter());
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT) Application.AddMessageFilter(new MouseWheelMessageFilter());
 
             string version = this.ProductVersion;
             String[] version_numeral = version.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
@@ -116,7 +116,7 @@ namespace SiteMapper
                 this.ProductName, version_numeral[0], version_numeral[1]);
             ApplicationState.form_size = this.Size;
             // Set the executable icon in the form header to the icon associated with the executable
-            this.Icon = GetExecutableIcon.executable_icon;
+            this.Icon = GetExecutableIcon.get_executable_icon();
             ApplicationState.file_or_web = ApplicationState.FileOrWeb.unselected;
             initialize_GUI();
             open_last_directory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
@@ -1023,7 +1023,7 @@ namespace SiteMapper
         #region Mouse Wheel Message Filter
         // Redirects mouse wheel messages to the control under the mouse pointer,
         // so that panels and other scrollable controls scroll without having the focus.
-        // The filter is installed in the constructor by the following:
+        // The filter is installed in the constructor, on Windows alone (user32.dll), by the following:
         // Application.AddMessageFilter(new MouseWheelMessageFilter());
 
         internal class MouseWheelMessageFilter : IMessageFilter
@@ -1096,9 +1096,6 @@ namespace SiteMapper
         {
             first_line_LAB.Text = first_line;
             second_line_LAB.Text = second_line;
-            // Every status update counts as one more page, including the final "Site Map Prepared"
-            // line.
-            number_web_pages++;
             number_web_pages_TB.Text = number_web_pages.ToString();
             status_GB.Visible = true;
             // Refresh forces an immediate repaint so each progress line appears while the
@@ -1383,6 +1380,8 @@ namespace SiteMapper
             // The worker always passes a ThreadOutput as UserState. This handler runs on the GUI
             // thread, so it may touch the labels.
             ThreadOutput progress = (ThreadOutput)e.UserState;
+            // Each progress report is one page retrieved.
+            number_web_pages++;
             revise_status(progress.Activity, progress.WebPage);
         }
         #endregion
@@ -1434,7 +1433,7 @@ namespace SiteMapper
         /// 
         /// Script references, references holding a fragment and references
         /// with an excluded extension yield no uri.  A relative destination
-        /// is resolved against the root uri.
+        /// is resolved against the page that holds it.
         /// </summary>
         /// <param name="root_uri"></param>
         /// <param name="destination"></param>
@@ -1462,7 +1461,7 @@ namespace SiteMapper
                 {
                     return null;
                 }
-                new_uri = new Uri(root_uri, destination);
+                new_uri = new Uri(parent.NodeUri, destination);
                 if (new_uri == null)
                 {
                     return null;
