@@ -47,6 +47,17 @@ namespace SiteMapper.Tests
         }
 
         /// <summary>
+        /// A mouse press on a tab of the tab control, delivered as Windows Forms delivers it.
+        /// </summary>
+        public void Select(int tab)
+        {
+            System.Drawing.Rectangle bounds = Tabs.GetTabRect(tab);
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(Tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, bounds.X + 5, bounds.Y + 5, 0) });
+            Application.DoEvents();
+        }
+
+        /// <summary>
         /// Picks the type of topmost file, sets the options, enters the topmost page, prepares the
         /// site map and waits until the result tabs show.
         /// </summary>

@@ -1,7 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
@@ -68,8 +70,12 @@ namespace SiteMapper.Tests
                 driver.Find<RadioButton>("web_page_RB").Checked = true;
                 driver.Click("prepare_site_map_BUT");
                 Assert.Equal("A web page must be provided", driver.Find<Label>("topmost_web_page_message_LAB").Text);
+                Assert.True(driver.Find<Button>("prepare_site_map_BUT").Visible);
                 driver.Find<RadioButton>("file_system_RB").Checked = true;
-                driver.Click("prepare_site_map_BUT");
+                // Enter in the text box, as Windows Forms delivers it.
+                typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(driver.Find<TextBox>("topmost_filename_TB"), new object[] { new KeyEventArgs(Keys.Enter) });
+                Assert.True(driver.Find<Button>("prepare_site_map_BUT").Visible);
                 Label message = driver.Find<Label>("topmost_file_name_message_LAB");
                 Assert.Equal("A filename must be provided", message.Text);
                 Assert.True(message.Visible);
@@ -136,6 +142,46 @@ namespace SiteMapper.Tests
                         Assert.EndsWith("/sub/b.html", duplicates[0].Parent.NodeUri.AbsoluteUri);
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// Yes on the prompt shown when a result tab is left for Setup resets Setup, with the form
+        /// still up and no second prompt when a type is chosen.
+        /// </summary>
+        [Fact]
+        public void Returning_to_setup_and_answering_yes_resets_it()
+        {
+            using (FormDriver driver = new FormDriver())
+            using (Timer answer = new Timer { Interval = 50 })
+            {
+                driver.Crawl();
+                int prompts = 0;
+                answer.Tick += (sender, e) =>
+                {
+                    foreach (Form prompt in Application.OpenForms.Cast<Form>()
+                        .Where(form => form.Text == "Reset SiteMapper Parameters" && form.Visible).ToArray())
+                    {
+                        prompts++;
+                        prompt.DialogResult = DialogResult.Yes;
+                    }
+                };
+                answer.Start();
+                driver.Select(2);
+                driver.Select(0);
+                FormDriver.Pump(() => driver.Tabs.TabPages.Count == 1);
+                // A click on the radio button focuses it before checking it.
+                RadioButton file_system = driver.Find<RadioButton>("file_system_RB");
+                file_system.Focus();
+                file_system.Checked = true;
+                Stopwatch watch = Stopwatch.StartNew();
+                while (watch.ElapsedMilliseconds < 500)
+                {
+                    Application.DoEvents();
+                }
+                Assert.False(driver.Form.IsDisposed);
+                Assert.Equal(1, prompts);
+                Assert.True(driver.Find<Button>("prepare_site_map_BUT").Visible);
             }
         }
 

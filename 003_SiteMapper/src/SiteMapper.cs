@@ -119,7 +119,7 @@ namespace SiteMapper
             this.Icon = GetExecutableIcon.get_executable_icon();
             ApplicationState.file_or_web = ApplicationState.FileOrWeb.unselected;
             initialize_GUI();
-            open_last_directory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            open_last_directory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             save_last_directory =  open_last_directory;
         }
         #endregion
@@ -1142,8 +1142,8 @@ namespace SiteMapper
             // Tree reporting check boxes reflect the current state
             broken_links_CHKBX.Checked = ApplicationState.report_broken_links;
             css_CHKBX.Checked = ApplicationState.report_css;
-            // CodeBase is a URI string for the executable's location. The first Open and Save
-            // dialogs start from its directory.
+            // The first Open and Save dialogs start from the directory of the executable's local
+            // path.
             external_links_CHKBX.Checked = ApplicationState.report_external_links;
             icons_CHKBX.Checked = ApplicationState.report_icons;
             images_CHKBX.Checked = ApplicationState.report_images;
@@ -2058,6 +2058,11 @@ namespace SiteMapper
                     {
                         prepare_site_map();
                     }
+                    else
+                    {
+                        button.Visible = true;
+                        button.Enabled = true;
+                    }
                     break;
                 case "save_site_map":
                     string filename = saved_XML_sitemap_filename();
@@ -2339,13 +2344,15 @@ namespace SiteMapper
             // resets the parameters, while No and Cancel keep them.
             if (moved_from_setup)
             {
+                moved_from_setup = false;
                 prepare_site_map_BUT.Visible = false;
                 if (MessageBox.Show("You have returned to the Setup Tab Page" +
                     Environment.NewLine + "Do you want to change SiteMapper parameters?",
                     "Reset SiteMapper Parameters", MessageBoxButtons.YesNoCancel,
                     MessageBoxIcon.Question, MessageBoxDefaultButton.Button1) == DialogResult.Yes)
                 {
-                    initialize_GUI();
+                    // The reset runs once the tab switch that entered this page is over.
+                    BeginInvoke(new MethodInvoker(initialize_GUI));
                 }
             }
         }
@@ -2388,6 +2395,11 @@ namespace SiteMapper
                 if (setup_entries_valid())
                 {
                     prepare_site_map();
+                }
+                else
+                {
+                    prepare_site_map_BUT.Visible = true;
+                    prepare_site_map_BUT.Enabled = true;
                 }
             }
         }
