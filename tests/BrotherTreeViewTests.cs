@@ -17,6 +17,14 @@ namespace SiteMapper.Tests
         private static BrotherTreeView.BrotherTreeView show_tree(FormDriver driver, string button, Action options = null)
         {
             driver.Crawl(options);
+            return open_tree(driver, button);
+        }
+
+        /// <summary>
+        /// Opens the Site Tree tab of a crawled site and presses one of its buttons.
+        /// </summary>
+        private static BrotherTreeView.BrotherTreeView open_tree(FormDriver driver, string button)
+        {
             driver.Tabs.SelectedTab = driver.Find<TabPage>("site_tree_TP");
             driver.Click(button);
             BrotherTreeView.BrotherTreeView view = driver.Find<BrotherTreeView.BrotherTreeView>("brother_tree_view_BTV");
@@ -115,10 +123,7 @@ namespace SiteMapper.Tests
                 using (FormDriver driver = new FormDriver())
                 {
                     driver.Crawl(false, Path.Combine(folder, "index.html"));
-                    driver.Tabs.SelectedTab = driver.Find<TabPage>("site_tree_TP");
-                    driver.Click("expand_children_BUT");
-                    BrotherTreeView.BrotherTreeView view = driver.Find<BrotherTreeView.BrotherTreeView>("brother_tree_view_BTV");
-                    view.Refresh();
+                    BrotherTreeView.BrotherTreeView view = open_tree(driver, "expand_children_BUT");
                     Assert.Equal(61, view.Rows.Count);
                     Assert.True(view.AutoScrollMinSize.Height > view.ClientSize.Height);
                     Assert.True(view.AutoScrollMinSize.Height >= view.Rows.Last().Line.Bottom);

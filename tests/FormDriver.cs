@@ -52,8 +52,7 @@ namespace SiteMapper.Tests
         public void Select(int tab)
         {
             System.Drawing.Rectangle bounds = Tabs.GetTabRect(tab);
-            typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(Tabs, new object[] { new MouseEventArgs(MouseButtons.Left, 1, bounds.X + 5, bounds.Y + 5, 0) });
+            Deliver(Tabs, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, bounds.X + 5, bounds.Y + 5, 0));
             Application.DoEvents();
         }
 
@@ -115,12 +114,21 @@ namespace SiteMapper.Tests
         }
 
         /// <summary>
+        /// An event raised on a control through its protected On... method, as Windows Forms
+        /// raises it.
+        /// </summary>
+        public static void Deliver(Control control, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(control, new object[] { e });
+        }
+
+        /// <summary>
         /// A mouse click at a point of a control, delivered as Windows Forms delivers it.
         /// </summary>
         public static void MouseClick(Control control, System.Drawing.Point point)
         {
-            typeof(Control).GetMethod("OnMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0) });
+            Deliver(control, "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0));
             control.Refresh();
         }
 

@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
@@ -72,9 +71,7 @@ namespace SiteMapper.Tests
                 Assert.Equal("A web page must be provided", driver.Find<Label>("topmost_web_page_message_LAB").Text);
                 Assert.True(driver.Find<Button>("prepare_site_map_BUT").Visible);
                 driver.Find<RadioButton>("file_system_RB").Checked = true;
-                // Enter in the text box, as Windows Forms delivers it.
-                typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(driver.Find<TextBox>("topmost_filename_TB"), new object[] { new KeyEventArgs(Keys.Enter) });
+                FormDriver.Deliver(driver.Find<TextBox>("topmost_filename_TB"), "OnKeyUp", new KeyEventArgs(Keys.Enter));
                 Assert.True(driver.Find<Button>("prepare_site_map_BUT").Visible);
                 Label message = driver.Find<Label>("topmost_file_name_message_LAB");
                 Assert.Equal("A filename must be provided", message.Text);
@@ -175,10 +172,7 @@ namespace SiteMapper.Tests
                 file_system.Focus();
                 file_system.Checked = true;
                 Stopwatch watch = Stopwatch.StartNew();
-                while (watch.ElapsedMilliseconds < 500)
-                {
-                    Application.DoEvents();
-                }
+                FormDriver.Pump(() => watch.ElapsedMilliseconds >= 500);
                 Assert.False(driver.Form.IsDisposed);
                 Assert.Equal(1, prompts);
                 Assert.True(driver.Find<Button>("prepare_site_map_BUT").Visible);
