@@ -58,11 +58,13 @@ namespace SiteMapper.Tests
             {
                 driver.Crawl(true, prefix + "index.html");
                 assert_site(driver, prefix);
+                // An address with no scheme has its entities decoded, as one with a scheme has.
+                Assert.Equal("?page=1&lang=en", BrotherNode.web_page_to_uri("127.0.0.1/index.html?page=1&amp;lang=en").Query);
             }
         }
 
         [Fact]
-        public void Empty_entry_shows_its_message_and_crawls_nothing()
+        public void Empty_or_invalid_entry_shows_its_message_and_crawls_nothing()
         {
             using (FormDriver driver = new FormDriver())
             {
@@ -70,6 +72,10 @@ namespace SiteMapper.Tests
                 driver.Click("prepare_site_map_BUT");
                 Assert.Equal("A web page must be provided", driver.Find<Label>("topmost_web_page_message_LAB").Text);
                 Assert.True(driver.Find<Button>("prepare_site_map_BUT").Visible);
+                driver.Find<TextBox>("topmost_web_page_TB").Text = "no such page";
+                driver.Click("prepare_site_map_BUT");
+                Assert.Equal("A valid web page must be provided", driver.Find<Label>("topmost_web_page_message_LAB").Text);
+                Assert.True(driver.Find<Label>("topmost_web_page_message_LAB").Visible);
                 driver.Find<RadioButton>("file_system_RB").Checked = true;
                 FormDriver.Deliver(driver.Find<TextBox>("topmost_filename_TB"), "OnKeyUp", new KeyEventArgs(Keys.Enter));
                 Assert.True(driver.Find<Button>("prepare_site_map_BUT").Visible);

@@ -73,10 +73,10 @@ namespace DataStructures
         if (start_all.IndexOf("://") < 0) {
           switch (ApplicationState.file_or_web) {
             case ApplicationState.FileOrWeb.file_system:
-              start_all = @"file://" + web_page;
+              start_all = @"file://" + start_all;
               break;
             case ApplicationState.FileOrWeb.web_page:
-              start_all = @"http://" + web_page;
+              start_all = @"http://" + start_all;
               break;
             default:
               return null;

@@ -61,6 +61,7 @@ namespace DataStructures
 
           list_head_node.head = null;
           list_head_node.tail = null;
+          list_head_node.NodeCount = 0;
         }
 
         list_head_node = null;

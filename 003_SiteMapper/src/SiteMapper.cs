@@ -1047,10 +1047,10 @@ namespace SiteMapper
                 if (m.Msg == WM_MOUSEWHEEL)
                 { // WM_MOUSEWHEEL, find the control at screen position m.LParam
                     // WM_MOUSEWHEEL carries the screen position in LParam: x in the low 16 bits
-                    // and y in the high 16 bits. For example, LParam 0x01F40064 gives x = 0x0064 =
-                    // 100 and y = 0x01F4 = 500.
-                    System.Drawing.Point pos = new System.Drawing.Point((int)m.LParam &
-                               0xFFFF, (int)m.LParam >> 16);
+                    // and y in the high 16 bits, both signed. For example, LParam 0x01F40064 gives
+                    // x = 0x0064 = 100 and y = 0x01F4 = 500, and a low word 0xFF9C gives x = -100.
+                    System.Drawing.Point pos = new System.Drawing.Point((short)((int)m.LParam &
+                               0xFFFF), (int)m.LParam >> 16);
                     IntPtr hWnd = WindowFromPoint(pos);
                     // The message is forwarded only when the pointer is over a window, that window
                     // is not the one already receiving the message, and the window belongs to a
@@ -1347,6 +1347,11 @@ namespace SiteMapper
                     // be used, and it counts as invalid.
                     ApplicationState.topmost_uri = BrotherNode.web_page_to_uri(uri_string);
                     entry_valid = ApplicationState.topmost_uri != null;
+                    if (!entry_valid)
+                    {
+                        topmost_file_name_message_LAB.Text = "A valid filename must be provided";
+                        topmost_file_name_message_LAB.Visible = true;
+                    }
                     break;
                 case ApplicationState.FileOrWeb.web_page:
                     uri_string = topmost_web_page_TB.Text.Trim();
@@ -1359,6 +1364,11 @@ namespace SiteMapper
                     topmost_web_page_message_LAB.Text = string.Empty;
                     ApplicationState.topmost_uri = BrotherNode.web_page_to_uri(uri_string);
                     entry_valid = ApplicationState.topmost_uri != null;
+                    if (!entry_valid)
+                    {
+                        topmost_web_page_message_LAB.Text = "A valid web page must be provided";
+                        topmost_web_page_message_LAB.Visible = true;
+                    }
                     break;
                 default:
                     entry_valid = false;
@@ -1398,7 +1408,8 @@ namespace SiteMapper
             //
             // The web site traversal is completed, close out the status ...
             //
-            revise_status("Site Map Prepared", string.Empty);
+            revise_status((e.Error != null) ? "Site Map Failed" : e.Cancelled ? "Site Map Cancelled" : "Site Map Prepared",
+                (e.Error != null) ? e.Error.Message : string.Empty);
             //
             // ... dispose of the background worker ...
             //
@@ -1406,6 +1417,15 @@ namespace SiteMapper
             // The worker is disposed and nulled before the site map is built, so an application
             // exit afterwards finds nothing to release.
             traversal_worker = null;
+            // A failed or cancelled traversal leaves a partial tree, so no site map is built from
+            // it and Prepare Site Map is offered again.
+            if ((e.Error != null) || e.Cancelled)
+            {
+                prepare_site_map_BUT.Visible = true;
+                prepare_site_map_BUT.Enabled = true;
+                Cursor.Current = Cursors.Default;
+                return;
+            }
             // ... build the sitemap ...
             
             XMLSiteMap.create_XML_site_map();
@@ -1473,6 +1493,12 @@ namespace SiteMapper
                 return new_uri;
             }
             catch (UriFormatException)
+            {
+                return null;
+            }
+            // Path.GetExtension rejects characters that are illegal in a path, such as a pipe or a
+            // quote in the query.
+            catch (ArgumentException)
             {
                 return null;
             }
@@ -1855,10 +1881,11 @@ namespace SiteMapper
                     stack.Clear();
                     continue;
                 }
+                // Each report gets its own ThreadOutput, read on the GUI thread in the progress
+                // handler, so the next page cannot overwrite one that is not yet shown.
+                progress = new ThreadOutput();
                 progress.Activity = "Retrieving";
                 progress.WebPage = parent.NodeUri.AbsoluteUri;
-                // The same ThreadOutput instance is passed on every report and read on the GUI
-                // thread in the progress handler.
                 worker.ReportProgress(progress_count++, progress);
                 HtmlDocument web_page = new HtmlDocument();
                 try
