@@ -1827,7 +1827,6 @@ namespace SiteMapper
             //
             worker = (BackgroundWorker)sender;
             input = (ThreadInput)e.Argument;
-            progress = new ThreadOutput();
             // node stays the traversal root throughout the loop. Each page popped from the stack
             // is parent.
             node = input.Root;
