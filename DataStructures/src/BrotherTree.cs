@@ -101,11 +101,11 @@ namespace DataStructures
       return created_uri;
     }
 
-    public BrotherNode(string topmost_name, string link_text, BrotherNode parent) {
+    public BrotherNode(string web_page, string link_text, BrotherNode parent) {
       initialize_all_members();
 
       // NodeUri is null when the name cannot be turned into a Uri; the node is still created.
-      NodeUri = web_page_to_uri(topmost_name);
+      NodeUri = web_page_to_uri(web_page);
       LinkText = link_text;
       Parent = parent;
       if (Parent == null) {

@@ -1111,7 +1111,7 @@ namespace SiteMapper
         {
             // This flag is reused in turn for the change frequency, last modified and priority
             // controls. Each input is shown only when its option is wanted.
-            bool datetime_picker_visible = false;
+            bool option_visible = false;
 
             // Resetting to unselected means neither radio button is checked afterwards. The user
             // must choose the type of topmost file again.
@@ -1162,10 +1162,10 @@ namespace SiteMapper
             site_map_options_GB.Visible = false;
             // Change Frequency
             ApplicationState.wants_site_changefreq = false;
-            datetime_picker_visible = ApplicationState.wants_site_changefreq;
-            page_change_frequency_CB.Visible = datetime_picker_visible;
-            page_change_frequency_CHKBX.Checked = datetime_picker_visible;
-            if (datetime_picker_visible)
+            option_visible = ApplicationState.wants_site_changefreq;
+            page_change_frequency_CB.Visible = option_visible;
+            page_change_frequency_CHKBX.Checked = option_visible;
+            if (option_visible)
             {
                 if (string.IsNullOrEmpty(ApplicationState.site_changefreq))
                 {
@@ -1184,19 +1184,19 @@ namespace SiteMapper
             // MaxDate is set to the moment of initialization, so a last-modified date can never
             // lie in the future.
             page_last_modified_DTP.MaxDate = ApplicationState.site_lastmod;
-            datetime_picker_visible = ApplicationState.wants_site_lastmod;
-            page_last_modified_DTP.Visible = datetime_picker_visible;
-            page_last_modified_CKBX.Checked = datetime_picker_visible;
-            if (datetime_picker_visible)
+            option_visible = ApplicationState.wants_site_lastmod;
+            page_last_modified_DTP.Visible = option_visible;
+            page_last_modified_CKBX.Checked = option_visible;
+            if (option_visible)
             {
                 page_last_modified_DTP.Value = ApplicationState.site_lastmod;
             }
             // Page Priority
             ApplicationState.wants_site_priority = false;
-            datetime_picker_visible = ApplicationState.wants_site_priority;
-            page_priority_NUD.Visible = datetime_picker_visible;
-            page_priority_CHKBX.Checked = datetime_picker_visible;
-            if (datetime_picker_visible)
+            option_visible = ApplicationState.wants_site_priority;
+            page_priority_NUD.Visible = option_visible;
+            page_priority_CHKBX.Checked = option_visible;
+            if (option_visible)
             {
                 page_priority_NUD.Value = (decimal)ApplicationState.site_priority;
             }
@@ -1395,7 +1395,7 @@ namespace SiteMapper
             revise_status(progress.Activity, progress.WebPage);
         }
         #endregion
-        #region Traverse Web Site Background Worker Completed Channged Event Handler
+        #region Traverse Web Site Background Worker Completed Event Handler
         /// <summary>
         /// Called when the Background Worker completes its task of traversing
         /// the web site.  Exposes the Site Map and Site Tree Tab Pages and
@@ -1669,10 +1669,10 @@ namespace SiteMapper
                 {
                     continue;
                 }
-                string title_test = att.Value.ToLower();
+                string stylesheet_test = att.Value.ToLower();
                 // Only rel exactly equal to "stylesheet", case-insensitively, counts. A rel
                 // holding several tokens, such as "alternate stylesheet", does not.
-                if (!title_test.Equals("stylesheet"))
+                if (!stylesheet_test.Equals("stylesheet"))
                 {
                     continue;
                 }
@@ -1818,7 +1818,7 @@ namespace SiteMapper
         /// <param name="e"></param>
         void TraverseWebSite_BW_DoWork(object sender, DoWorkEventArgs e)
         {
-            BrotherNode node = null;
+            BrotherNode root = null;
             ThreadInput input = null;
             ThreadOutput progress = null;
             BackgroundWorker worker = null;
@@ -1827,18 +1827,18 @@ namespace SiteMapper
             //
             worker = (BackgroundWorker)sender;
             input = (ThreadInput)e.Argument;
-            // node stays the traversal root throughout the loop. Each page popped from the stack
+            // root stays the topmost page throughout the loop. Each page popped from the stack
             // is parent.
-            node = input.Root;
+            root = input.Root;
             ApplicationState.site_tree = new BrotherTree();
             // The root is the only node added with a null parent.
-            ApplicationState.site_tree.add_node(null, node);
+            ApplicationState.site_tree.add_node(null, root);
             stack = new Stack<BrotherNode>();
-            stack.Push(node);
+            stack.Push(root);
             visited = new Dictionary<string, BrotherNode>();
             // The root is marked visited at once, so links back to the topmost page are treated as
             // already seen.
-            visited.Add(node.NodeUri.AbsoluteUri, node);
+            visited.Add(root.NodeUri.AbsoluteUri, root);
             // The stack makes the traversal depth-first. The most recently found internal link is
             // retrieved next.
             while (stack.Count > 0)
@@ -1847,7 +1847,7 @@ namespace SiteMapper
                 string extension = string.Empty;
                 BrotherNode parent = stack.Pop();
                 Uri parent_uri = parent.NodeUri;
-                if (node.NodeUri.IsBaseOf(parent.NodeUri))
+                if (root.NodeUri.IsBaseOf(parent.NodeUri))
                 {
                     parent.External = false;
                 }
@@ -1908,7 +1908,7 @@ namespace SiteMapper
                 }
                 // Links are always extracted. The CSS, icon, image and script lists are filled
                 // only when their report option was checked before the run.
-                extract_hyperlinks(web_page, node, parent);
+                extract_hyperlinks(web_page, root, parent);
                 if (ApplicationState.report_css)
                 {
                     extract_css(web_page, parent);

@@ -12,14 +12,14 @@ namespace Utilities
         {
             int ascent = 0;
             int descent = 0;
-            int designUnitToPixel = 0;
+            int emHeight = 0;
             float pixelsPerDesignUnit = 0;
             int lineSpace = 0;
-            designUnitToPixel = font_family.GetEmHeight(FontStyle.Regular);
+            emHeight = font_family.GetEmHeight(FontStyle.Regular);
             // Em height is in design units. Example: a 12 pt font with an em height of 2048 gives
             // about 0.00586 per unit. The value is in the font's own size unit, so it is pixels
             // only when the font is measured in pixels.
-            pixelsPerDesignUnit = font.Size / designUnitToPixel;
+            pixelsPerDesignUnit = font.Size / emHeight;
             ascent = font_family.GetCellAscent(FontStyle.Regular);
             // The cast truncates. Example: an ascent of 1854 units gives 10.86, which is stored as
             // 10.
