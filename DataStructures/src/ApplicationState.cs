@@ -22,7 +22,7 @@ namespace DataStructures
     /// <summary>
     /// Same value as Constants.DEFAULT_MAXIMUM_NUMBER_NODES, kept as an int.
     /// </summary>
-    public static int maximum_pages = 400;
+    public static int maximum_pages = (int)Constants.DEFAULT_MAXIMUM_NUMBER_NODES;
     public static String site_changefreq = "monthly";
     /// <summary>
     /// Taken once when the class is first used, not refreshed when a sitemap is later produced.

@@ -114,11 +114,15 @@ namespace SiteMapper
             String[] version_numeral = version.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
             this.Text = string.Format("{0} V{1}.{2}",
                 this.ProductName, version_numeral[0], version_numeral[1]);
+            // The starting form size is recorded in the shared state before anything else changes
+            // it.
             ApplicationState.form_size = this.Size;
             // Set the executable icon in the form header to the icon associated with the executable
             this.Icon = GetExecutableIcon.get_executable_icon();
             ApplicationState.file_or_web = ApplicationState.FileOrWeb.unselected;
             initialize_GUI();
+            // The first Open and Save dialogs start from the directory of the executable's local
+            // path.
             open_last_directory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             save_last_directory =  open_last_directory;
         }
@@ -1120,10 +1124,10 @@ namespace SiteMapper
             // Architect - Selection
             //
             file_system_RB.Checked =
-                ApplicationState.file_or_web == ApplicationState.FileOrWeb.file_system ? true : false;
+                ApplicationState.file_or_web == ApplicationState.FileOrWeb.file_system;
             file_system_RB.Visible = true;
             web_page_RB.Checked =
-                ApplicationState.file_or_web == ApplicationState.FileOrWeb.web_page ? true : false;
+                ApplicationState.file_or_web == ApplicationState.FileOrWeb.web_page;
             web_page_RB.Visible = true;
             // Type of Topmost File GroupBox
             type_of_topmost_file_message_LAB.Visible = false;
@@ -1135,15 +1139,11 @@ namespace SiteMapper
             // Web Page GroupBox
             web_page_GB.Visible = false;
             topmost_web_page_TB.Text = string.Empty;
-            // The starting form size is recorded in the shared state before anything else changes
-            // it.
             topmost_web_page_message_LAB.Text = string.Empty;
             topmost_web_page_message_LAB.Visible = false;
             // Tree reporting check boxes reflect the current state
             broken_links_CHKBX.Checked = ApplicationState.report_broken_links;
             css_CHKBX.Checked = ApplicationState.report_css;
-            // The first Open and Save dialogs start from the directory of the executable's local
-            // path.
             external_links_CHKBX.Checked = ApplicationState.report_external_links;
             icons_CHKBX.Checked = ApplicationState.report_icons;
             images_CHKBX.Checked = ApplicationState.report_images;
@@ -1154,7 +1154,7 @@ namespace SiteMapper
             traversal_limits_GB.Visible = false;
             // This matches the designer default and lies inside the 1..1000 range of the
             // NumericUpDown.
-            ApplicationState.maximum_pages = 400;
+            ApplicationState.maximum_pages = (int)Constants.DEFAULT_MAXIMUM_NUMBER_NODES;
             maximum_number_nodes_NUD.Value = ApplicationState.maximum_pages;
             //
             // Architect - Site Map Options
@@ -1531,7 +1531,6 @@ namespace SiteMapper
             }
             foreach (HtmlNode node in anchors)
             {
-                string value = string.Empty;
                 string link_text = string.Empty;
                 string hyperlink = string.Empty;
                 BrotherNode new_node = null;
@@ -1802,7 +1801,6 @@ namespace SiteMapper
                 {
                     continue;
                 }
-                string verify = att.Value;
                 // Unlike the other collectors, an empty src is not skipped here.
                 ListNode.add_node(node.JavaScript, att.Value);
             }
@@ -1843,7 +1841,6 @@ namespace SiteMapper
             // retrieved next.
             while (stack.Count > 0)
             {
-                int progress_count = 0;
                 string extension = string.Empty;
                 BrotherNode parent = stack.Pop();
                 Uri parent_uri = parent.NodeUri;
@@ -1885,7 +1882,7 @@ namespace SiteMapper
                 progress = new ThreadOutput();
                 progress.Activity = "Retrieving";
                 progress.WebPage = parent.NodeUri.AbsoluteUri;
-                worker.ReportProgress(progress_count++, progress);
+                worker.ReportProgress(0, progress);
                 HtmlDocument web_page = new HtmlDocument();
                 try
                 {
@@ -1960,7 +1957,6 @@ namespace SiteMapper
             //
             Cursor.Current = Cursors.WaitCursor;
             // Each run gets a new worker. The completion handler disposes of it.
-            traversal_worker = null;
             traversal_worker = new BackgroundWorker();
             traversal_worker.WorkerReportsProgress = true;
             traversal_worker.WorkerSupportsCancellation = true;
@@ -2352,7 +2348,7 @@ namespace SiteMapper
             decimal value = numeric_up_down.Value;
             // The bounds repeat the control's own Minimum and Maximum. A value outside them leaves
             // the previous limit in place.
-            if (value <= 1000 && value >= 1)
+            if (value <= Constants.MAXIMUM_NUMBER_NODES && value >= Constants.MINIMUM_NUMBER_NODES)
             {
                 ApplicationState.maximum_pages = (int)value;
             }
